@@ -87,9 +87,7 @@ namespace UnityEngine {
 		}
 	}
 
-	public class Behaviour : Component { }
-
-	public class MonoBehaviour : Behaviour {
+	public class MonoBehaviour : Component {
 		public void StartCoroutine (IEnumerator routine) { Engine.Run (this, routine); }
 
 		public void StartCoroutine (string methodName) {
@@ -167,7 +165,7 @@ namespace UnityEngine {
 		public Ray ScreenPointToRay (Vector3 point) {
 			float unit = 2f * orthographicSize / Screen.height;
 			Vector3 c = transform.position;
-			return new Ray (new Vector3 (c.x + (point.x - Screen.width / 2f) * unit, c.y + (point.y - Screen.height / 2f) * unit, c.z), new Vector3 (0f, 0f, 1f));
+			return new Ray (new Vector3 (c.x + (point.x - Screen.width / 2f) * unit, c.y + (point.y - Screen.height / 2f) * unit, c.z));
 		}
 	}
 
@@ -185,9 +183,10 @@ namespace UnityEngine {
 
 	public struct Quaternion { public static Quaternion identity = new Quaternion (); }
 
+	/// <summary>Always along +z, as from the orthographic camera.</summary>
 	public struct Ray {
-		public Vector3 origin, direction;
-		public Ray (Vector3 origin, Vector3 direction) { this.origin = origin; this.direction = direction; }
+		public Vector3 origin;
+		public Ray (Vector3 origin) { this.origin = origin; }
 	}
 
 	public struct RaycastHit {
@@ -236,7 +235,7 @@ namespace UnityEngine {
 		public WaitForSeconds (float seconds) { this.seconds = seconds; }
 	}
 
-	public enum KeyCode { Space, Escape }
+	public enum KeyCode { Escape }
 	public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
 
 	public struct Touch {

@@ -82,8 +82,9 @@ public static class Program {
 
 	public static string State () {
 		string open = string.Join (" ", Panels.Where (n => Engine.Find (n).activeInHierarchy));
-		return string.Format ("score \"{0}\" | best \"{1}\" | chalk \"{2}\" | open: {3} | Paused {4} DoorOpen {5} Move {6} | ball {7}",
-			Text ("Score"), Text ("Best"), Text ("ChalkCount"), open, TryinToDrawALine.Paused, TryinToDrawALine.DoorOpen, CubeScript.Move, Engine.Find ("Ball").transform.position);
+		return string.Format ("score \"{0}\" | best \"{1}\" | chalk \"{2}\" | open: {3} | Paused {4} DoorOpen {5} Move {6} | ball {7} | dots {8}",
+			Text ("Score"), Text ("Best"), Text ("ChalkCount"), open, TryinToDrawALine.Paused, TryinToDrawALine.DoorOpen, CubeScript.Move, Engine.Find ("Ball").transform.position,
+			Engine.scene.Count (o => o.name == "LineDot"));
 	}
 
 	static string Text (string name) { return Engine.Find (name).GetComponent<GUIText> ().text.Replace ("\n", "\\n"); }

@@ -154,10 +154,10 @@ public static class Program {
 
 		CubeScript cube = ball.AddComponent<CubeScript> ();
 		cube.Force = 4;
-		foreach (FieldInfo f in typeof (CubeScript).GetFields ().Where (f => f.FieldType == typeof (GameObject)))
-			f.SetValue (cube, Engine.Prefab (new GameObject (f.Name)));
 		cube.SphereShine = Make ("SphereShine", "Untagged", null, -5.7f, 0f, 0f);
 		cube.EX = Make ("EX", "Untagged", cam, 8f, 0f, 8f);
+		foreach (FieldInfo f in typeof (CubeScript).GetFields ().Where (f => f.FieldType == typeof (GameObject) && f.GetValue (cube) == null))
+			f.SetValue (cube, Engine.Prefab (new GameObject (f.Name)));
 		cube.PlayerAnimator = hero.GetComponent<Animator> ();
 		Art (cube);
 

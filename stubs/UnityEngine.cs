@@ -220,7 +220,7 @@ namespace UnityEngine {
 	}
 
 	public static class Random {
-		public static System.Random source = new System.Random ();
+		static readonly System.Random source = new System.Random ();
 		/// <summary>The upper bound is excluded.</summary>
 		public static int Range (int min, int max) { return source.Next (min, max); }
 	}

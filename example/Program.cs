@@ -114,12 +114,10 @@ public static class Program {
 		GameObject door = Make ("Door", "Untagged", null, -8f, 0f, 0f);
 		door.AddComponent<Animator> ();
 		Make ("EventListner", "EventListner", null, 0f, 0f, 0f).AddComponent<EventListner> ();
-		if (Engine.Find ("Music") == null) {
-			GameObject music = Make ("Music", "Untagged", null, 0f, 0f, 0f);
-			music.AddComponent<AudioSource> ();
-			music.AddComponent<Volume> ();
-			music.AddComponent<DoNotDestroy> ();
-		}
+		GameObject music = Make ("Music", "Untagged", null, 0f, 0f, 0f);
+		music.AddComponent<AudioSource> ();
+		music.AddComponent<Volume> ();
+		music.AddComponent<DoNotDestroy> ();
 
 		for (int i = 0; i < MenuButtons.Length; i++) MakeButton (MenuButtons [i], null, -5f + 2f * (i % 6), i < 6 ? 3f : -3f, -1f);
 		Engine.Find ("MusicT").AddComponent<Renderer> ();

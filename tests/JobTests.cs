@@ -40,6 +40,7 @@ public class JobTests : IDisposable {
 		TryinToDrawALine.ChalkCount = 0;
 		CubeScript.Move = CubeScript.Open = false;
 		CubeScript.CB = 0;
+		DoNotDestroy.Kept = null;
 		Engine.Reset ();
 		Engine.BuildLevel = build;
 		Engine.Load ();

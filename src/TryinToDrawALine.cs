@@ -69,6 +69,7 @@ public class TryinToDrawALine : MonoBehaviour {
     public static int ChalkType = 4;
     public static int ChalkCount;
     float PowerTime;
+    bool Timing;
 
     Vector3 Pos;
     int brush;
@@ -176,9 +177,8 @@ public class TryinToDrawALine : MonoBehaviour {
                         GameObject LD = Instantiate (LineDot, new Vector3 (hit.point.x, hit.point.y, 0.01f), Quaternion.identity) as GameObject;
                         
                         if (ChalkType == 1) {
-                            // A timer starts for every dot drawn under a power-up. The earliest
-                            // one fires PowerTime seconds after the first dot and sets ChalkType
-                            // back to 4, and any later timers set it to 4 again.
+                            // Only the first dot drawn under a power-up starts a timer. It fires
+                            // PowerTime seconds after that dot and sets ChalkType back to 4.
                             StartCoroutine (ChangeBack (PowerTime));
                             // The integer overload of Random.Range excludes the upper bound, so
                             // this gives 1 to 6, one value per brush.
@@ -451,11 +451,17 @@ public class TryinToDrawALine : MonoBehaviour {
     }
     
     /// <summary>
-    /// Waits in scaled time, so time spent paused does not count toward T.
+    /// Waits in scaled time, so time spent paused does not count toward T. While one timer is
+    /// pending, later calls end at once, so no stale timer cuts the next power-up short.
     /// </summary>
     IEnumerator ChangeBack(float T) {
+        if (Timing) {
+            yield break;
+        }
+        Timing = true;
         yield return new WaitForSeconds(T);
         ChalkType = 4;
+        Timing = false;
     }
     
     /// <summary>

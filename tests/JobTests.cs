@@ -168,6 +168,16 @@ public class JobTests : IDisposable {
 			Run ($"wait 0.3");
 			Assert.Equal (4, TryinToDrawALine.ChalkType);
 		}
+		TryinToDrawALine.ChalkType = 1;
+		Run ($"touch 250 300");
+		Run ($"wait 1");
+		Run ($"touch 310 300");
+		Run ($"wait 39.1");
+		Assert.Equal (4, TryinToDrawALine.ChalkType);
+		TryinToDrawALine.ChalkType = 2;
+		Run ($"touch 370 300");
+		Run ($"wait 1");
+		Assert.Equal (2, TryinToDrawALine.ChalkType);
 	}
 
 	[Fact]

@@ -27,6 +27,10 @@ public class DynamicObstacls : MonoBehaviour {
 		Blast = Resources.Load<GameObject>("Blast");
 
 		Player = GameObject.FindWithTag ("Player");
+		// Once the player has died there is none to measure from.
+		if (Player == null) {
+			return;
+		}
 
 		// Horizontal distance to the player, rounded to whole units.
 		Comp = Mathf.Abs(Mathf.RoundToInt (Player.transform.position.x - transform.position.x));

@@ -9,7 +9,7 @@ public class DoNotDestroy : MonoBehaviour {
 	public static DoNotDestroy Kept;
 	
 	void Start () {
-		if (Kept != null && Kept != this) {
+		if (Kept != null) {
 			Destroy (this.gameObject);
 			return;
 		}

@@ -44,12 +44,12 @@ public class CubeScript : MonoBehaviour {
 	public static int CB;
 	private bool CanDie;
 	private int PreSelect;
-	private int ChalkType;
+	private int ChalkSelect;
 	private int Score;
 	private int EXT;
 	private int ChalkC;
 	private bool CBT;
-	private bool Hai;
+	private bool PieceSpawned;
 	private bool EXB;
 	private Vector3 EXPos;
 
@@ -248,9 +248,9 @@ public class CubeScript : MonoBehaviour {
 
 		if (Col.gameObject.tag == "Regen") {
 
-			// Hai blocks more level spawns until a Regen2 trigger clears it, so each Regen/Regen2
-			// pair spawns one piece.
-			if (!Hai) {
+			// PieceSpawned blocks more level spawns until a Regen2 trigger clears it, so each
+			// Regen/Regen2 pair spawns one piece.
+			if (!PieceSpawned) {
 				PreSelect = Random.Range (1, 10);
 
 			if (PreSelect == 1) {
@@ -283,32 +283,32 @@ public class CubeScript : MonoBehaviour {
 				Instantiate (Prefab9, new Vector3 (transform.position.x + 27.77f, 0f, 0.01f), Quaternion.identity);
 			}
 			}
-			Hai = true;
+			PieceSpawned = true;
 		}
 
 		if (Col.gameObject.tag == "Regen2") {
 
-			Hai = false;
+			PieceSpawned = false;
 
 			// Values 1 to 9, but only 1 to 5 spawn a pickup, so roughly four in nine Regen2 hits
 			// spawn nothing.
-			ChalkType = Random.Range (1, 10);
+			ChalkSelect = Random.Range (1, 10);
 
 			int Sel = Random.Range(-3 , 4);
 
-			if (ChalkType == 1) {
+			if (ChalkSelect == 1) {
 				Instantiate (Chalk1, new Vector3 (transform.position.x + 27, Sel, 0.01f), Quaternion.identity);
 			}
-			if (ChalkType == 2) {
+			if (ChalkSelect == 2) {
 				Instantiate (Chalk2, new Vector3 (transform.position.x + 27, Sel, 0.01f), Quaternion.identity);
 			}
-			if (ChalkType == 3) {
+			if (ChalkSelect == 3) {
 				Instantiate (Chalk3, new Vector3 (transform.position.x + 27, Sel, 0.01f), Quaternion.identity);
 			}
-			if (ChalkType == 4) {
+			if (ChalkSelect == 4) {
 				Instantiate (Chalk4, new Vector3 (transform.position.x + 27, Sel, 0.01f), Quaternion.identity);
 			}
-			if (ChalkType == 5) {
+			if (ChalkSelect == 5) {
 				Instantiate (ChalkBox, new Vector3 (transform.position.x + 27, Sel, 0.01f), Quaternion.identity);
 			}
 			if (transform.position.x >= 200) {

@@ -1,5 +1,5 @@
 // Stand-in of the Unity 4 engine, which is not rebuilt and cannot run here. It holds only the members
-// that the game's scripts call, with the behaviour that their jobs need, and the few that a host needs
+// that the game's scripts call, with the behaviour that the game needs, and the few that a host needs
 // to drive it (Engine). No rendering and no physics solver.
 using System;
 using System.Collections;

@@ -11,15 +11,15 @@ using Xunit;
 /// Each test plays the scene that the example builds, driven as a player would, from a fresh engine and
 /// the game's statics as a new program run has them. The saved values go to a file that is removed after.
 /// </summary>
-public class JobTests : IDisposable {
+public class GameTests : IDisposable {
 	static readonly string[] Pieces = Enumerable.Range (1, 9).Select (i => "Prefab" + i).ToArray ();
 	static readonly string[] Pickups = { "Chalk1", "Chalk2", "Chalk3", "Chalk4", "ChalkBox" };
 	readonly StringWriter output = new StringWriter ();
 	readonly TextWriter console = Console.Out;
 
-	public JobTests () {
+	public GameTests () {
 		Console.SetOut (output);
-		PlayerPrefs.file = Path.Combine (Path.GetTempPath (), "chalk-job-tests-prefs.txt");
+		PlayerPrefs.file = Path.Combine (Path.GetTempPath (), "chalk-game-tests-prefs.txt");
 		File.Delete (PlayerPrefs.file);
 		CBExternal.initialized = false;
 		CBExternal.interstitials.Clear ();

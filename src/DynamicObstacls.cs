@@ -10,7 +10,7 @@ public class DynamicObstacls : MonoBehaviour {
 	public Material B2;
 	public GameObject Trap;
 	private GameObject Player;
-	private int Comp;
+	private int Distance;
 	public Animator Apple;
 	private float SP;
 	private GameObject Blast;
@@ -33,11 +33,11 @@ public class DynamicObstacls : MonoBehaviour {
 		}
 
 		// Horizontal distance to the player, rounded to whole units.
-		Comp = Mathf.Abs(Mathf.RoundToInt (Player.transform.position.x - transform.position.x));
+		Distance = Mathf.Abs(Mathf.RoundToInt (Player.transform.position.x - transform.position.x));
 
 		if (OB == 1) {
 
-			if (Comp <= 3) {
+			if (Distance <= 3) {
 				renderer.material = B2;
 				transform.eulerAngles = new Vector3 (0f, 0f, 0f);
 			} else {
@@ -47,7 +47,7 @@ public class DynamicObstacls : MonoBehaviour {
 
 		} else if (OB == 2) {
 
-			if (Comp <= 6) {
+			if (Distance <= 6) {
 				Apple.SetBool ("Eaten", true);
 			}
 

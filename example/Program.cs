@@ -15,7 +15,7 @@ public static class Program {
 
 	public static void Main (string[] args) {
 		bool ads = args.Length > 0 && args [0] == "ads";
-		Engine.BuildLevel = ads ? (Action)BuildAds : Build;
+		Engine.BuildLevel = ads ? BuildAds : Build;
 		Engine.Load ();
 		Engine.Frame ();
 		if (ads) {
